@@ -1,0 +1,61 @@
+using UnityEngine;
+
+/// <summary>
+/// Static looping tile with a material chosen by game mode.
+/// </summary>
+public class BackGround : MonoBehaviour
+{
+	public GameObject camera_object;
+	public Player player;
+	public Material normal_material;
+	public Material ex_material;
+	public Material white_material;
+	MeshRenderer mesh_renderer;
+	private const float Size_X = 113.6f;
+	// Use this for initialization
+	void Start ()
+	{
+			mesh_renderer = GetComponent<MeshRenderer> ();
+			// Modes 0 and 2 share the normal material, mode 1 gets ex, and any other mode or white
+			// mode gets white.
+			if (Define.DEFINE_WHITE_MODE_FLG == false) {
+					if (Define.GAME_MODE == 0) {
+							mesh_renderer.material = normal_material;
+					} else if (Define.GAME_MODE == 2) {
+							mesh_renderer.material = normal_material;
+					} else if (Define.GAME_MODE == 1) {
+							mesh_renderer.material = ex_material;
+					} else {
+							mesh_renderer.material = white_material;
+					}
+			} else {
+					mesh_renderer.material = white_material;
+			}
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+			float test1 = 0;
+	
+			if (player.PlayerState == 2) {
+					return;
+			}
+				
+				if (player.GetForwardFlg ()) {
+						test1 = camera_object.transform.position.x - gameObject.transform.position.x;
+						// Forward: a tile more than half a width (56.8) behind the camera moves 3
+						// widths ahead, keeping a ring of three tiles.
+						if (test1 > Size_X / 2) {
+								gameObject.transform.position = new Vector3 (gameObject.transform.position.x + Size_X * 3, gameObject.transform.position.y, gameObject.transform.position.z);		
+						}
+				} else {
+						test1 = gameObject.transform.position.x - camera_object.transform.position.x;
+						// Backward: a tile more than 1.5 widths (170.4) ahead moves 3 widths back,
+						// the mirror of the forward case.
+						if (test1 > Size_X + Size_X / 2) {
+								gameObject.transform.position = new Vector3 (gameObject.transform.position.x - Size_X * 3, gameObject.transform.position.y, gameObject.transform.position.z);		
+						}
+				}
+		}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// No behaviour of its own. It marks needle objects on the GameObject.
+/// </summary>
+public class Needle : MonoBehaviour
+{
+
+}

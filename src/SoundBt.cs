@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// SoundSettings 0 means sound on (also the default when unset) and 1 means off.
+/// </summary>
+public class SoundBt : MonoBehaviour {
+
+	tk2dSprite mybutton;
+	public string sound_on_name;
+	public string sound_off_name;
+	public AudioSource sound_audio;
+	public SoundManager sound_manager;
+
+	// Use this for initialization
+	void Start () {
+		mybutton = transform.GetComponent<tk2dSprite>();
+		if( PlayerPrefs.GetInt("SoundSettings",0) == 0 ){
+			mybutton.spriteId = mybutton.GetSpriteIdByName(sound_on_name);
+			sound_audio.Play();
+		} else {
+			mybutton.spriteId = mybutton.GetSpriteIdByName(sound_off_name);
+		}
+	}
+		
+	/// <summary>
+	/// The push effect is played only when turning sound on, so the off click stays silent.
+	/// </summary>
+	void ClickSoundBt(){
+		if( PlayerPrefs.GetInt("SoundSettings",0) == 0 ){
+			PlayerPrefs.SetInt("SoundSettings",1);
+			mybutton.spriteId = mybutton.GetSpriteIdByName(sound_off_name);
+			sound_audio.Stop();
+		} else {
+			PlayerPrefs.SetInt("SoundSettings",0);
+			mybutton.spriteId = mybutton.GetSpriteIdByName(sound_on_name);
+			sound_audio.Play();
+			sound_manager.PlayOneShot(SoundManager.SE_PUSH);
+		}
+	}
+
+}
