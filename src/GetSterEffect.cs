@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// The big star's pickup effect object. Nothing calls a member of it.
+/// </summary>
+public class GetSterEffect : MonoBehaviour {
+}
