@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Play count is read as a string key; an absent key shows 0.
+/// Play count as the result saves it (an int); an absent key shows 0.
 /// </summary>
 public class PlayCount : MonoBehaviour {
 
@@ -13,10 +13,10 @@ public class PlayCount : MonoBehaviour {
 	void Start () {
 		language = Application.systemLanguage.ToString();
 		if( language == "Japanese" ){
-			play_count_text.text = PlayerPrefs.GetString("PlayCount","0")+"回";
+			play_count_text.text = PlayerPrefs.GetInt("PlayCount",0)+"回";
 		} else {
 			// Non-Japanese text gets no unit suffix.
-			play_count_text.text = PlayerPrefs.GetString("PlayCount","0")+"";
+			play_count_text.text = PlayerPrefs.GetInt("PlayCount",0)+"";
 		}
 	}
 	
