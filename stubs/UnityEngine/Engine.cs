@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
+using System.Text.Encodings.Web;
 using System.Text.Json;
 
 namespace UnityEngine
@@ -489,7 +490,7 @@ namespace UnityEngine
 
 		public static void Save()
 		{
-			if (file != null) File.WriteAllText(file, JsonSerializer.Serialize(Saved, new JsonSerializerOptions { WriteIndented = true }));
+			if (file != null) File.WriteAllText(file, JsonSerializer.Serialize(Saved, new JsonSerializerOptions { WriteIndented = true, Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping }));
 		}
 	}
 
