@@ -41,8 +41,8 @@ public class MapManager : MonoBehaviour {
 	private int data;
 
 	/// <summary>
-	/// Loads every section prefab, places section 0 at the origin, then reads the stage type that
-	/// picks the sprite collection.
+	/// Loads every section prefab, reads the stage type that picks the sprite collection, then
+	/// places section 0 at the origin.
 	/// </summary>
 	void Start()
 	{
@@ -58,10 +58,8 @@ public class MapManager : MonoBehaviour {
 		{
 			SkyPartsList[i] = (MapParts)Resources.Load(sky_path + SkyMapPartsListName[i], typeof(MapParts));
 		}
-		// This runs before data is read from PlayerPrefs, so the first section always gets
-		// Collection[0] whatever stage was chosen.
-		CreateEndlessMap(0,0);
 		data = PlayerPrefs.GetInt("PlayStageType",0);
+		CreateEndlessMap(0,0);
 	}
 
 	void FixedUpdate () {
