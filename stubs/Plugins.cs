@@ -135,7 +135,8 @@ public class GoogleMobileAdBanner
 {
 	static int lastId;
 	public int id = ++lastId;
-	public bool shown;
+	/// <summary>A banner shows once made, until hidden.</summary>
+	public bool shown = true;
 
 	public void Show() { shown = true; }
 	public void Hide() { shown = false; }
