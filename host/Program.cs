@@ -22,7 +22,8 @@ public static class Program
 		PlayerPrefs.Save();
 	}
 
-	static void Run(string line)
+	/// <summary>Runs one typed command.</summary>
+	public static void Run(string line)
 	{
 		string[] w = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0 || w[0].StartsWith("#")) return;
