@@ -122,7 +122,6 @@ public static class Scenes
 	{
 		cam = Add<Camera>("Camera", null);
 		cam.orthographicSize = 32f;
-		cam.transform.position = new Vector3(0, 0, -50);
 		fade = Sprite<tk2dSprite>("Fade", null, "blank").gameObject.AddComponent<Fade>();
 		fade.per_text = Text("LoadingText", fade.gameObject);
 		fade.load_effect = Sprite("LoadEffect", fade.gameObject).gameObject;
@@ -503,7 +502,7 @@ public static class Scenes
 		var map = Add<MapManager>("MapManager", null);
 		map.camera_object = cam.gameObject;
 		map.player = player;
-		map.EndlessMap = Obj("EndlessMap", null);
+		map.EndlessMap = Obj("EndlessMap", null, 160);
 		map.Collection = Stages;
 
 		for (int i = 0; i < 3; i++)

@@ -54,6 +54,37 @@ public abstract class GameTest : IDisposable
 	protected static bool Active(string name) { return Obj(name) != null && Obj(name).activeInHierarchy; }
 	protected static bool Called(string call) { return StandIn.calls.Contains(call); }
 
+	/// <summary>
+	/// The run after the countdown. The blank start section has no ground to stand on, so the
+	/// player is held up.
+	/// </summary>
+	protected static Player Launched()
+	{
+		Load("GameScene");
+		var player = Get<Player>("Player");
+		player.rigidbody.useGravity = false;
+		player.rigidbody.velocity = Vector3.zero;
+		Frames(155);
+		return player;
+	}
+
+	/// <summary>A stage object as a map section holds it: tagged, with a trigger.</summary>
+	protected static GameObject Item(string tag, float x, float y)
+	{
+		var go = new GameObject(tag);
+		go.tag = tag;
+		go.AddComponent<BoxCollider>().isTrigger = true;
+		go.transform.position = new Vector3(x, y, 0);
+		return go;
+	}
+
+	protected static void Near(Vector3 expected, Vector3 actual)
+	{
+		Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual);
+	}
+
+	protected static int Lives(Player player) { return System.Array.FindAll(player.life_sprite, l => l.activeSelf).Length; }
+
 	/// <summary>A contact as the physics engine reports it: the message to both objects.</summary>
 	protected static void Contact(string message, Component a, Component b)
 	{
