@@ -68,8 +68,10 @@ namespace UnityEngine
 			}
 			if (loading != null)
 			{
-				if (loading.progress < 0.9f) loading.progress = Mathf.Min(0.9f, loading.progress + 0.3f);
-				else if (loading.allowSceneActivation) nextScene = loading.scene;
+				// activation takes a frame after it is allowed
+				if (loading.activating) nextScene = loading.scene;
+				else if (loading.progress < 0.9f) loading.progress = Mathf.Min(0.9f, loading.progress + 0.3f);
+				else loading.activating = loading.allowSceneActivation;
 			}
 			if (nextScene != null) Load(nextScene);
 		}
@@ -413,6 +415,7 @@ namespace UnityEngine
 	public class AsyncOperation
 	{
 		internal string scene;
+		internal bool activating;
 		public float progress;
 		public bool isDone;
 		public bool allowSceneActivation = true;
