@@ -35,24 +35,24 @@ public class EverywhereTests : GameTest
 	}
 
 	[Fact]
-	public void TheBannerShowsOnTheTitleAndResultAndHidesInSelectAndPlay()
+	public void TheBannerShowsOnTheTitleAndResultAndHidesInPlayAndSelect()
 	{
 		Load("Title");
 		GoogleMobileAdBanner banner = AndroidAdMobController.banners[0];
+		Assert.True(banner.shown);
+		Assert.True(DirectTapPluginAndroid.Icon.showing);
+		var player = Launched();
+		Assert.False(banner.shown);
+		Assert.False(DirectTapPluginAndroid.Icon.showing);
+		Assert.Same(banner, Assert.Single(AndroidAdMobController.banners));
+		Contact("OnCollisionEnter", player, Item("Needle", 0, 0).collider);
+		Frames(132);
 		Assert.True(banner.shown);
 		Assert.True(DirectTapPluginAndroid.Icon.showing);
 		Load("CharaSelect");
 		Frames(1);
 		Assert.False(banner.shown);
 		Assert.False(DirectTapPluginAndroid.Icon.showing);
-		PlayerPrefs.SetInt("StatusLife", 0);
-		var player = Launched();
-		Assert.False(banner.shown);
-		Assert.Same(banner, Assert.Single(AndroidAdMobController.banners));
-		Contact("OnCollisionEnter", player, Item("Needle", 0, 0).collider);
-		Frames(132);
-		Assert.True(banner.shown);
-		Assert.True(DirectTapPluginAndroid.Icon.showing);
 	}
 
 	[Theory]

@@ -58,8 +58,9 @@ public class ResultTests : GameTest
 	[InlineData("ClickSelectBt", "CharaSelect", 0)]
 	public void AFirstTapFinishesTheCountAndASecondDoesTheButtonsAction(string button, string scene, int startTitle)
 	{
-		int total = Died(0);
-		Run("press Result " + button, "wait 1");
+		// the speed and distance are counted, the stars still counting
+		int total = Died(300);
+		Run("wait 40", "press Result " + button, "wait 1");
 		Assert.Equal(total, Get<Num>("ResultTotal").num);
 		Assert.Equal(total / 1000, Get<Num>("ResultPoints").num);
 		Run("wait 30");

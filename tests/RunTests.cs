@@ -237,7 +237,7 @@ public class RunTests : GameTest
 		Contact("OnCollisionEnter", player, needle.collider);
 		Assert.Equal(1, Lives(player));
 		Assert.Equal(50f, player.rigidbody.velocity.y, 3);
-		Contact("OnCollisionStay", player, needle.collider);
+		Contact("OnCollisionEnter", player, needle.collider);
 		Assert.Equal(1, Lives(player));
 		Frames(101);
 		Contact("OnCollisionEnter", player, needle.collider);

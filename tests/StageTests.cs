@@ -38,7 +38,10 @@ public class StageTests : GameTest
 		Frames(23);
 		Assert.Equal(50f, rock.transform.position.y);
 		Frames(2);
-		Assert.True(rock.transform.position.y < 50);
+		float drop = rock.transform.position.y;
+		Assert.True(drop < 50);
+		Frames(1);
+		Assert.Equal(drop - 3, rock.transform.position.y);
 		Assert.True(falling.AtkObj.activeSelf);
 		Contact("OnTriggerEnter", under, Item("Block", 300, 0).collider);
 		float stopped = rock.transform.position.y;
@@ -165,8 +168,10 @@ public class StageTests : GameTest
 		player.rigidbody.velocity = Vector3.zero;
 		Run("release");
 		Contact("OnTriggerEnter", player, cannon.collider);
+		Frames(20);
+		Contact("OnTriggerEnter", player, cannon.collider);
 		Assert.False(player.CannonFlg);
-		Frames(145);
+		Frames(125);
 		Assert.True(Player.NoDamageflg);
 		Frames(6);
 		Assert.False(Player.NoDamageflg);
