@@ -153,7 +153,10 @@ public class SelectTests : GameTest
 		Assert.True(dragged > 20, dragged.ToString());
 		Run("release", "wait 3");
 		Assert.True(text.position.y > dragged);
-		Run("touch 568 320", "move 568 100", "move 568 0", "release", "wait 200");
+		Run("touch 568 320", "move 568 1300");
+		Assert.True(text.position.y > 75);
+		Assert.Equal(-30f, Obj("UABarKnob").transform.localPosition.y, 3);
+		Run("move 568 100", "move 568 0", "release", "wait 200");
 		Assert.InRange(text.position.y, 11.5f, 15f);
 		Assert.Equal(0f, Obj("UABarKnob").transform.localPosition.y, 1);
 		Run("press PointShop ClickOkBt");
