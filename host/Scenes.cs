@@ -131,7 +131,6 @@ public static class Scenes
 		sound.se_list = new AudioClip[effects.Length];
 		for (int i = 0; i < effects.Length; i++) sound.se_list[i] = new AudioClip(effects[i]);
 		music = Add<AudioSource>("Music", null);
-		music.clip = new AudioClip("bgm");
 		var ads = Add<imobileManager>("imobileManager", null);
 		ads.I_MOBILE_PUBLISHER_ID = "PUBLISHER_ID";
 		ads.I_MOBILE_MEDIA_ID = "MEDIA_ID";

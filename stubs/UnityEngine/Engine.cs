@@ -505,8 +505,6 @@ namespace UnityEngine
 
 		/// <summary>max excluded.</summary>
 		public static int Range(int min, int max) { return max > min ? random.Next(min, max) : min; }
-		/// <summary>max included.</summary>
-		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
 		public static float value { get { return (float)random.NextDouble(); } }
 
 		public static Vector2 insideUnitCircle

@@ -48,7 +48,6 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		/// <summary>The effects played, in order.</summary>
 		public List<AudioClip> played = new List<AudioClip>();
 		public bool isPlaying { get; private set; }

@@ -43,14 +43,13 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public static implicit operator bool(Object o) { return o != null; }
 
-		public static Object Instantiate(Object original) { return Copy(original, false, Vector3.zero, Quaternion.identity); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Copy(original, true, position, rotation); }
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Copy(original, position, rotation); }
 
 		/// <summary>
 		/// Copies the GameObject (or the component's GameObject) with its children and components;
 		/// references into the copied hierarchy, arrays too, point at the copies.
 		/// </summary>
-		static Object Copy(Object original, bool place, Vector3 position, Quaternion rotation)
+		static Object Copy(Object original, Vector3 position, Quaternion rotation)
 		{
 			Component component = original as Component;
 			GameObject source = component != null ? component.gameObject : (GameObject)original;
@@ -58,11 +57,8 @@ namespace UnityEngine
 			GameObject copy = CopyTree(source, null, map);
 			foreach (object made in map.Values)
 				if (made is Component) Remap((Component)made, map);
-			if (place)
-			{
-				copy.transform.position = position;
-				copy.transform.rotation = rotation;
-			}
+			copy.transform.position = position;
+			copy.transform.rotation = rotation;
 			Engine.Started(copy);
 			return component != null ? (Object)map[component] : copy;
 		}
@@ -145,8 +141,6 @@ namespace UnityEngine
 		public Transform transform { get; internal set; }
 		public GameObject gameObject { get { return this; } }
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -202,7 +196,6 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
 		/// <summary>Calls the method, private ones too, on every script of an active object.</summary>
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
@@ -261,9 +254,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
-
-		public void SendMessage(string methodName) { go.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }

@@ -79,13 +79,11 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center;
 		public Vector3 size = Vector3.one;
 
 		internal override bool Hit(Ray ray, out float d)
 		{
-			Vector3 scale = transform.lossyScale, mid = transform.position + Vector3.Scale(center, scale);
-			Vector3 half = Vector3.Scale(size, scale) / 2;
+			Vector3 mid = transform.position, half = Vector3.Scale(size, transform.lossyScale) / 2;
 			float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, dir = { ray.direction.x, ray.direction.y, ray.direction.z };
 			float[] lo = { mid.x - Math.Abs(half.x), mid.y - Math.Abs(half.y), mid.z - Math.Abs(half.z) };
 			float[] hi = { mid.x + Math.Abs(half.x), mid.y + Math.Abs(half.y), mid.z + Math.Abs(half.z) };
@@ -124,12 +122,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class CapsuleCollider : Collider
-	{
-		public Vector3 center;
-		public float radius = 0.5f;
-		public float height = 2f;
-	}
+	public class CapsuleCollider : Collider { }
 
 	/// <summary>An orthographic camera: screen points map through its position.</summary>
 	public class Camera : Behaviour
