@@ -53,6 +53,7 @@ public static class Program
 			break;
 		case "type":
 			GUI.typed += line.Substring(5);
+			Engine.Frame();
 			break;
 		case "wait":
 			for (int i = int.Parse(w[1]); i > 0; i--) Engine.Frame();

@@ -1,7 +1,8 @@
 // Stand-ins for the game's Android plug-ins: Play Games (sign-in, achievements, leaderboard), AdMob,
 // i-mobile, DirectTap, Exchanger, GameFeat, Nakamap, Tapjoy, billing, the share intent and the
 // ranking server behind the game's activity. None of these services is rebuilt: each stand-in keeps
-// what it was asked in StandIn.calls (so a run or a test can see it) and lets the scripts run.
+// what it was asked in StandIn.calls and prints it (so a run or a test can see it) and lets the
+// scripts run.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -11,7 +12,12 @@ public static class StandIn
 	/// <summary>What the plug-ins were asked, in order.</summary>
 	public static List<string> calls = new List<string>();
 
-	public static void Keep(string call) { calls.Add(call); }
+	/// <summary>Keeps a call and prints it as it happens.</summary>
+	public static void Keep(string call)
+	{
+		calls.Add(call);
+		Console.WriteLine(call);
+	}
 
 	/// <summary>Forgets what the plug-ins were told and set.</summary>
 	public static void Reset()
@@ -125,7 +131,6 @@ public static class AndroidSocialGate
 	public static void StartShareIntent(string caption, string message, string image)
 	{
 		StandIn.Keep("StartShareIntent " + caption + " " + message);
-		Console.WriteLine("Share " + caption + " " + message);
 	}
 }
 
@@ -280,7 +285,11 @@ public static class RankingServer
 		java["com.unity3d.player.UnityPlayer"] = (member, args) => activity;
 		java["UnityPlayerActivity"] = (member, args) =>
 		{
-			if (member == "CallSendScore") scores.Add(args[0] + " " + args[1] + " " + args[2]);
+			if (member == "CallSendScore")
+			{
+				scores.Add(args[0] + " " + args[1] + " " + args[2]);
+				Console.WriteLine("RankingServer received " + scores[scores.Count - 1]);
+			}
 			else if (member == "GetSendScoreFlg") return scores.Count > 0;
 			return null;
 		};
