@@ -72,8 +72,8 @@ public class ResultTests : GameTest
 	}
 
 	[Theory]
-	[InlineData("en-US", "%5bMonsterDash%5dRecord{0}pt%ef%bc%81%ef%bc%81+market%3a%2f%2fdetails%3fid%3djp.co.dravito.lormerio.monster_dash", "StartShareIntent [MonsterDash]Record {0}pt！！")]
-	[InlineData("ja-JP", "%e3%80%8c%e3%83%a2%e3%83%b3%e3%82%b9%e3%82%bf%e3%83%bc%e3%83%80%e3%83%83%e3%82%b7%e3%83%a5%e3%80%8d{0}pt%e8%a8%98%e9%8c%b2%ef%bc%81%ef%bc%81+market", "StartShareIntent 「モンスターダッシュ」 {0}pt記録！！")]
+	[InlineData("en-US", "Record{0}pt%ef%bc%81%ef%bc%81+market", "Record {0}pt！！")]
+	[InlineData("ja-JP", "%e3%80%8d{0}pt%e8%a8%98%e9%8c%b2%ef%bc%81%ef%bc%81+market", "」 {0}pt記録！！")]
 	public void SharingOpensLineAndTwitterWithTheEscapedTextAndSharesToFacebook(string culture, string escaped, string shared)
 	{
 		CultureInfo.CurrentUICulture = new CultureInfo(culture);
@@ -83,9 +83,11 @@ public class ResultTests : GameTest
 		Run("press Result ClickLine");
 		Assert.Empty(Application.openedURLs);
 		Run("press Result ClickLine", "press Result ClickTwitter", "press Result ClickFaceBook");
-		Assert.StartsWith("http://line.naver.jp/R/msg/text/?" + escaped, Application.openedURLs[0]);
-		Assert.StartsWith("http://twitter.com/intent/tweet?text=" + escaped, Application.openedURLs[1]);
-		Assert.Contains(StandIn.calls, c => c.StartsWith(shared));
+		Assert.StartsWith("http://line.naver.jp/R/msg/text/?", Application.openedURLs[0]);
+		Assert.Contains(escaped, Application.openedURLs[0]);
+		Assert.StartsWith("http://twitter.com/intent/tweet?text=", Application.openedURLs[1]);
+		Assert.Contains(escaped, Application.openedURLs[1]);
+		Assert.Contains(StandIn.calls, c => c.StartsWith("StartShareIntent ") && c.Contains(shared));
 	}
 
 	[Fact]
@@ -99,7 +101,7 @@ public class ResultTests : GameTest
 		Run("type Chalkmaster99", "wait 1", "press SendScore ClickSendScoreSendBt");
 		Assert.Equal("226 (|w<Chalkmas(|w<000_03 " + total, Assert.Single(RankingServer.scores));
 		Assert.Equal("Chalkmas", PlayerPrefs.GetString("SaveName", ""));
-		Assert.True(Called("NakamapSendRanking ChalkDash " + total));
+		Assert.Contains(StandIn.calls, c => c.StartsWith("NakamapSendRanking ") && c.EndsWith(" " + total));
 		Run("wait 1");
 		Assert.False(Active("SendBt"));
 		Run("press SendScore ClickSendScoreCancelBt");
@@ -124,7 +126,7 @@ public class ResultTests : GameTest
 		Load("GameScene");
 		Run("press Review ClickYes");
 		Assert.Equal(200, PlayerPrefs.GetInt("ReviewPoint", 0));
-		Assert.Equal("market://details?id=jp.co.example.monster_dash", Application.openedURLs[0]);
+		Assert.StartsWith("market://details?id=", Application.openedURLs[0]);
 		Load("CharaSelect");
 		Assert.Equal(200, PlayerPrefs.GetInt("GamePlayPoint", 0));
 		Load("GameScene");

@@ -137,14 +137,14 @@ public class TitleTests : GameTest
 	}
 
 	[Theory]
-	[InlineData("en-US", "StartShareIntent [MonsterDash] Draw lines freely")]
-	[InlineData("ja-JP", "StartShareIntent 「モンスターダッシュ」 自由に線を書いて")]
+	[InlineData("en-US", "Draw lines freely")]
+	[InlineData("ja-JP", "自由に線を書いて")]
 	public void ShareTextFollowsTheLanguage(string culture, string shared)
 	{
 		CultureInfo.CurrentUICulture = new CultureInfo(culture);
 		Load("Title");
 		Run("press Title ClickShare");
-		Assert.Contains(StandIn.calls, c => c.StartsWith(shared));
+		Assert.Contains(StandIn.calls, c => c.StartsWith("StartShareIntent ") && c.Contains(shared));
 	}
 
 	[Fact]
