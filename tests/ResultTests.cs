@@ -98,7 +98,7 @@ public class ResultTests : GameTest
 		Run("press Result ClickSendScoreBt", "press Result ClickSendScoreBt");
 		Assert.True(Active("SendScore"));
 		Assert.Equal(total + "pt", Text("SendTotal"));
-		Run("type Chalkmaster99", "wait 1", "press SendScore ClickSendScoreSendBt");
+		Run("type Chalkmaster99", "press SendScore ClickSendScoreSendBt");
 		Assert.Equal("226 (|w<Chalkmas(|w<000_03 " + total, Assert.Single(RankingServer.scores));
 		Assert.Equal("Chalkmas", PlayerPrefs.GetString("SaveName", ""));
 		Assert.Contains(StandIn.calls, c => c.StartsWith("NakamapSendRanking ") && c.EndsWith(" " + total));
