@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class MapParts : MonoBehaviour {
 	//Mapの幅
-	private const int MAP_WIDTH = 64;
+	private const float MAP_WIDTH = 113.6f;
 	public Player player;
 	public tk2dSpriteCollectionData data;
 	

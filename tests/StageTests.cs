@@ -289,7 +289,11 @@ public class StageTests : GameTest
 		player.transform.position = new Vector3(700, 30, 0);
 		Frames(6);
 		made = Engine.Objects.FindAll(o => o.name == "Section(Clone)");
-		Assert.Equal(new[] { 728f, 841.6f, 955.2f }, made.ConvertAll(o => (float)System.Math.Round(o.transform.position.x, 1)).ToArray());
+		// the section under the player (614.4 to 728) stays until the player has passed it
+		Assert.Equal(new[] { 614.4f, 728f, 841.6f, 955.2f }, made.ConvertAll(o => (float)System.Math.Round(o.transform.position.x, 1)).ToArray());
+		player.transform.position = new Vector3(730, 30, 0);
+		Frames(1);
+		Assert.Equal(728f, Obj("Section(Clone)").transform.position.x, 1);
 	}
 
 	[Fact]
