@@ -14,7 +14,8 @@ public class BigStar : MonoBehaviour {
 	private float t;
 	
 	/// <summary>
-	/// Rendering and updates stop while off screen, which also pauses the magnet pull.
+	/// Updates stop while off screen, which also pauses the magnet pull. The renderer stays on, as
+	/// a disabled one is never seen again.
 	/// </summary>
 	void OnBecameVisible (){
 		enabled=true;
@@ -23,7 +24,6 @@ public class BigStar : MonoBehaviour {
 	
 	void OnBecameInvisible (){
 		enabled=false;
-		renderer.enabled=false;
 	}
 	
 	/// <summary>

@@ -19,8 +19,7 @@ public class Chalk : MonoBehaviour {
 	}
 	
 	void OnBecameInvisible (){
-		enabled=false;
-		renderer.enabled=false;
+		// Stays drawn, to be seen again, and updating, so a chalk that fell out of view still goes at -5.
 	}
 
 	void Update () {

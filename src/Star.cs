@@ -41,7 +41,6 @@ public class Star : MonoBehaviour {
 	
 	void OnBecameInvisible (){
 		enabled=false;
-		renderer.enabled=false;
 	}
 
 	void FixedUpdate () {

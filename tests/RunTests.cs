@@ -150,6 +150,11 @@ public class RunTests : GameTest
 		GameObject star = Item("Star", 0, 0), ex = Item("StarEx", 0, 0), big = Item("BigStar", 0, 0);
 		star.AddComponent<Star>();
 		big.AddComponent<BigStar>().move_star_particle = player.bigstareffect;
+		// off screen a star stops but stays drawn, so that the camera sees it again
+		big.AddComponent<MeshRenderer>();
+		big.SendMessage("OnBecameInvisible");
+		Assert.True(big.renderer.enabled);
+		big.SendMessage("OnBecameVisible");
 		Contact("OnTriggerEnter", player, star.collider);
 		Frames(1);
 		Assert.Equal(10, Assert.Single(Engine.Objects.FindAll(o => o.name == "PopScore(Clone)")).GetComponent<PopScore>().score_text.num);
@@ -176,6 +181,14 @@ public class RunTests : GameTest
 		Assert.Equal(Obj("LineGauge").transform, Obj("ChalkEffect(Clone)").transform.parent);
 		Frames(50);
 		Near(Obj("LineGauge").transform.position, Obj("ChalkEffect(Clone)").transform.position);
+		// a chalk that falls out of view stays drawn and is still removed at -5
+		var fall = Item("Chalk", 0, 0).AddComponent<Chalk>();
+		fall.gameObject.AddComponent<MeshRenderer>();
+		fall.gameObject.AddComponent<Rigidbody>();
+		fall.gameObject.SendMessage("OnBecameInvisible");
+		Assert.True(fall.renderer.enabled);
+		Frames(60);
+		Assert.True(fall == null);
 	}
 
 	[Fact]
