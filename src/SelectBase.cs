@@ -140,6 +140,13 @@ public class SelectBase : MonoBehaviour
 			this.move_time -= Time.deltaTime;
 		}
 		
+		// Admob非表示
+		Singleton<PlayServiceAdmob>.instance.Hide();
+	}
+	
+	// The back key is read once a frame: FixedUpdate may run several times in a frame, or not at all.
+	void Update ()
+	{
 		// The back key closes the shop when it is open, otherwise returns to Title. It is ignored
 		// once a scene load has started.
 		if (Input.GetKeyUp (KeyCode.Escape)&&!load_flg)
@@ -151,11 +158,9 @@ public class SelectBase : MonoBehaviour
 			else
 			{
 				fade.StartFade("Title", 0);
+				load_flg = true;
 			}
 		}
-
-		// Admob非表示
-		Singleton<PlayServiceAdmob>.instance.Hide();
 	}
 	
 	void ClickGoGameScene()

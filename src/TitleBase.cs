@@ -122,6 +122,18 @@ public class TitleBase : MonoBehaviour {
 	/// </summary>
 	void FixedUpdate () {
 		
+		// The 0.1 dead band stops oscillation, but with 14.2 steps the position only lands inside
+		// it when the distance is a multiple of 14.2; 113.6 is exactly 8 steps.
+		if( GameScenePosition.x < ( FadePosition[SceneState] - 0.1f ) ){
+			GameScenePosition.x += 14.20f;
+		} else if( GameScenePosition.x > ( FadePosition[SceneState] + 0.1f ) ){
+			GameScenePosition.x -= 14.20f;
+		}
+		GameScene.transform.localPosition = GameScenePosition;
+	}
+	
+	// The back key is read once a frame: FixedUpdate may run several times in a frame, or not at all.
+	void Update () {
 		// Escape is ignored while a scene load is underway; on the title screen it opens the exit
 		// screen, elsewhere it returns to the title.
 		if( Input.GetKeyUp(KeyCode.Escape) && !load_flg ){
@@ -133,14 +145,6 @@ public class TitleBase : MonoBehaviour {
 				PlayerPrefs.SetInt("StartTitle",0);
 			}
 		}
-		// The 0.1 dead band stops oscillation, but with 14.2 steps the position only lands inside
-		// it when the distance is a multiple of 14.2; 113.6 is exactly 8 steps.
-		if( GameScenePosition.x < ( FadePosition[SceneState] - 0.1f ) ){
-			GameScenePosition.x += 14.20f;
-		} else if( GameScenePosition.x > ( FadePosition[SceneState] + 0.1f ) ){
-			GameScenePosition.x -= 14.20f;
-		}
-		GameScene.transform.localPosition = GameScenePosition;
 	}
 	
 	void ClickGoGameScene(){
