@@ -707,6 +707,7 @@ public class Player : MonoBehaviour {
 
             if (UseCannon.CheckUse())
             {
+                UseCannon.UseFlg = true;
                 InvincibleTime = 0;
                 CannonFlg = true;
 
@@ -714,6 +715,7 @@ public class Player : MonoBehaviour {
                 rigidbody.angularVelocity = Vector3.zero;
 
 
+                rigidbody.useGravity = false;
                 MeshRender(false);
                 cannon_info.Pop(true);
 
@@ -832,11 +834,11 @@ public class Player : MonoBehaviour {
             // A rock sends the player below the fall threshold, so the fall check handles the
             // respawn without costing a life.
             wk_pos.y = -15;
-            PressFlg = true;
 
             if (PlayerLife > 0 && !Invalidflg && !Invalidflg)
             {
                 gameObject.transform.position = wk_pos;
+                PressFlg = true;
                 
             }
             else if (!Invalidflg && !Invalidflg)
