@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Keeps one banner reference; every Create method replaces it, and Hide, Show, Refresh and
-/// Destrouy act only on the latest one.
+/// Keeps one banner; every Create method destroys the one before it, and Hide, Show, Refresh and
+/// Destrouy act on it.
 /// </summary>
 public class PlayServiceAdmob : Singleton<PlayServiceAdmob>
 {
@@ -22,35 +22,41 @@ public class PlayServiceAdmob : Singleton<PlayServiceAdmob>
 
 	public void CreateBannerCustomPos()
 	{
+		Destrouy();
 		banner = Singleton<AndroidAdMobController>.instance.CreateAdBanner( 300, 100, GADBannerSize.BANNER );
 	}
 	
 	
 	public void CreateBannerUpperLeft()
 	{
+		Destrouy();
 		banner = Singleton<AndroidAdMobController>.instance.CreateAdBanner( TextAnchor.UpperLeft, GADBannerSize.BANNER );
 	}
 	
 	
 	public void CreateBannerUpperCneter()
 	{
+		Destrouy();
 		banner = Singleton<AndroidAdMobController>.instance.CreateAdBanner( TextAnchor.UpperCenter, GADBannerSize.BANNER );
 	}
 
 
 	public void CreateBannerBottomLeft()
 	{
+		Destrouy();
 		banner = Singleton<AndroidAdMobController>.instance.CreateAdBanner( TextAnchor.LowerLeft, GADBannerSize.BANNER );
 	}
 
 
 	public void CreateBannerBottomCenter()
 	{
+		Destrouy();
 		banner = Singleton<AndroidAdMobController>.instance.CreateAdBanner( TextAnchor.LowerCenter, GADBannerSize.BANNER );
 	}
 
 	public void CreateBannerBottomRight()
 	{
+		Destrouy();
 		banner = Singleton<AndroidAdMobController>.instance.CreateAdBanner( TextAnchor.LowerRight, GADBannerSize.BANNER );
 	}
 

@@ -54,9 +54,9 @@ public class imobileManager : MonoBehaviour
     // スポットインタースティシャル広告の表示
     public void ShowiMobileSpotIn()
     {
-        // Random.Range(0, 100) returns 0 to 99 and the test is <=. A value of 30 shows the ad 31%
-        // of the time, 0 still shows it 1% of the time, and 99 or more always shows it.
-        if (UnityEngine.Random.Range(0, 100) <= I_MOBILE_PERCENTAGE)
+        // Random.Range(0, 100) returns 0 to 99, so a value of 30 shows the ad 30% of the time, 0
+        // never and 100 always.
+        if (UnityEngine.Random.Range(0, 100) < I_MOBILE_PERCENTAGE)
         {
             IMobileSdkAdsUnityPlugin.show(I_MOBILE_SPOT_IN_ID);
         }

@@ -56,8 +56,8 @@ public class EverywhereTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(99, 100)]
-	[InlineData(0, 0, 5)]
+	[InlineData(100, 100)]
+	[InlineData(0, 0, 0)]
 	public void TheSpotInAdShowsAtItsPercentage(int percentage, int least, int most = 100)
 	{
 		Load("Title");
