@@ -46,6 +46,8 @@ public class Num : MonoBehaviour {
 		int numLength = n.ToString().Length;
 		for(int i=0; i<digit_sprite.Length; i++) 
 		{
+			if(digit_sprite[i] == null) return;
+
 			if(numLength <= i)
 			{
 				// With plus set, the slot just past the top digit shows a plus sign. For example,
@@ -62,8 +64,6 @@ public class Num : MonoBehaviour {
 			}
 			else
 			{
-				if(digit_sprite[i] == null) return;
-
 				digit_sprite[i].renderer.enabled = true;
 				digit_num[i]=n%10;
 				n/=10;
