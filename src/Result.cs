@@ -260,7 +260,7 @@ public class Result : MonoBehaviour {
 		disp_chalk_plus = chalk_float/30;
 		disp_distance_plus = distance_float/30;
 		disp_star_plus = star_float/30;
-		disp_point_plus = (total_float/1000)/30;
+		disp_point_plus = ((chalk_float + distance_float + star_float)/1000)/30;
 		
 		// The shared score is the full sum, fixed here before any animation runs.
 		int share_point = (int)(chalk_float + star_float + distance_float);
