@@ -101,7 +101,6 @@ public class SelectBase : MonoBehaviour
 			}
 			else
 			{
-				image_anime.ClipFps = 15;
 				Charactors[i].renderer.enabled = true;
 			}
 		}
@@ -309,7 +308,6 @@ public class SelectBase : MonoBehaviour
 				}
 				else
 				{
-					image_anime.ClipFps = 15;
 					Charactors[n].renderer.enabled = true;
 				}
 				
