@@ -131,7 +131,9 @@ public class SelectTests : GameTest
 		Frames(60);
 		Assert.Equal(400, PlayerPrefs.GetInt("GamePlayPoint", 0));
 		Assert.Equal(400, Get<Num>("ShopPoints").num);
+		Time.timeScale = 2;	// two physics steps a frame: back closes the shop and stays
 		Run("key escape", "wait 60");
+		Time.timeScale = 1;
 		Assert.Equal(0f, Obj("PointShop").transform.localScale.x, 3);
 		Assert.Equal(1f, Obj("CharaSelect").transform.localScale.x, 3);
 		Assert.Equal(400, Get<Num>("Points").num);

@@ -11,6 +11,7 @@ public class TitleTests : GameTest
 	public void MenuSlidesToRankingHelpAndBack()
 	{
 		Load("Title");
+		Time.timeScale = 2;	// two physics steps a frame: the back key still acts once
 		Run("press Title ClickGoRankingScene", "wait 10");
 		Assert.Equal(-113.6f, Slide(), 2);
 		Run("key escape", "wait 10");
