@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 30 to 32: fading and loading, ads, and the displays every screen shares.</summary>
+/// <summary>Fading and loading, ads, and the displays every screen shares.</summary>
 public class EverywhereTests : GameTest
 {
 	[Theory]

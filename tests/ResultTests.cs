@@ -2,7 +2,7 @@ using System.Globalization;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 26 to 29: the result, sharing it, sending the score and the review prompt.</summary>
+/// <summary>The result, sharing it, sending the score and the review prompt.</summary>
 public class ResultTests : GameTest
 {
 	// a run that gathered the stars and ended on a needle; the total it scores

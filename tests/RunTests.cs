@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 15 to 20: the run, its chalk lines, pickups and hazards.</summary>
+/// <summary>The run, its chalk lines, pickups and hazards.</summary>
 public class RunTests : GameTest
 {
 	static int Segments() { return Obj("ChalkLineManager").transform.childCount; }

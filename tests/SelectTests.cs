@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 9 to 14: the character select screen.</summary>
+/// <summary>The character select screen.</summary>
 public class SelectTests : GameTest
 {
 	// the screen takes no choice in its first second

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 20 to 25: stage hazards, cannons, warps, the endless course, pause and game over.</summary>
+/// <summary>Stage hazards, cannons, warps, the endless course, pause and game over.</summary>
 public class StageTests : GameTest
 {
 	static T Child<T>(GameObject parent, string tag) where T : Component

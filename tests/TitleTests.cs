@@ -2,7 +2,7 @@ using System.Globalization;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 8: the title screen.</summary>
+/// <summary>The title screen.</summary>
 public class TitleTests : GameTest
 {
 	static float Slide() { return Obj("Screens").transform.localPosition.x; }
