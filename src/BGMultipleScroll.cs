@@ -26,9 +26,9 @@ public class BGMultipleScroll : MonoBehaviour
 				float CameraMove_x = (TMPcamera.x - CriteriaPosition.x) / Decele;
 				float test1 = 0;
 	
-				// State 2 freezes the loop entirely, and CriteriaPosition is not refreshed, so the
-				// first step after leaving state 2 sees the whole accumulated camera delta.
-				if (player.PlayerState == 2) {
+				// The result state freezes the loop entirely, and CriteriaPosition is not refreshed, so
+				// the first step after leaving it sees the whole accumulated camera delta.
+				if (player.PlayerState == Player.STATE_RESULT) {
 						return;
 				}
 

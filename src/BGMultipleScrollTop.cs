@@ -26,8 +26,8 @@ public class BGMultipleScrollTop : MonoBehaviour
 				float CameraMove_x = (TMPcamera.x - CriteriaPosition.x) / Decele;
 				float test1 = 0;
 	
-				// Same freeze as the other layers while the player is in state 2.
-				if (player.PlayerState == 2) {
+				// Same freeze as the other layers while the player is in the result state.
+				if (player.PlayerState == Player.STATE_RESULT) {
 						return;
 				}
 

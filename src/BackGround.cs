@@ -38,7 +38,7 @@ public class BackGround : MonoBehaviour
 	{
 			float test1 = 0;
 	
-			if (player.PlayerState == 2) {
+			if (player.PlayerState == Player.STATE_RESULT) {
 					return;
 			}
 				

@@ -25,7 +25,7 @@ public class BackGroundMove : MonoBehaviour
 				float test2 = 0;
 				float test3 = 0;
 	
-				if (player.PlayerState == 2) {
+				if (player.PlayerState == Player.STATE_RESULT) {
 						return;
 				}
 

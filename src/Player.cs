@@ -34,7 +34,7 @@ public class Player : MonoBehaviour {
 	private MeshRenderer mesh;
 	private SphereCollider sphere_collider;
 
-    public int PlayerState = 1;
+    public int PlayerState = STATE_NORMAL;
 
     public Score score;
     public Result result;
@@ -537,7 +537,7 @@ public class Player : MonoBehaviour {
     public void Dead()
     {
         // Guards against running the death twice in one step.
-        if(PlayerState == 2)
+        if(PlayerState == STATE_RESULT)
         {
             return;
         }

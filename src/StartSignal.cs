@@ -42,11 +42,11 @@ public class StartSignal : MonoBehaviour
 		
 				}
 		
-				// Only starts the player if still in state 0.
+				// Only starts the player if it is still at the start.
 				if (time <= 0 && state != 0) {
 						sprite.spriteId = sprite.GetSpriteIdByName ("count0");
 						state = 0;
-						if (player.PlayerState == 0) {
+						if (player.PlayerState == Player.STATE_START) {
 								player.PlayerStart ();
 						}
 			

@@ -89,10 +89,10 @@ public class TouchAndMouse : MonoBehaviour
 		// FixedUpdate は設定された時間ごとに呼ばれる
 		void FixedUpdate ()
 		{
-				if (SCROLL_FLG == true && player.PlayerState != 2) {
-						// No drive in state 0, while cannon-held, or during fall return; the
+				if (SCROLL_FLG == true && player.PlayerState != Player.STATE_RESULT) {
+						// No drive before the start, while cannon-held, or during fall return; the
 						// camera code below still runs.
-						if( player.PlayerState != 0 && player.CannonFlg == false && player.fallreturn == false){
+						if( player.PlayerState != Player.STATE_START && player.CannonFlg == false && player.fallreturn == false){
 
 							
 								float forward_speed_vec = player.GetSpeed ();
@@ -227,8 +227,8 @@ public class TouchAndMouse : MonoBehaviour
 				}
 		
 
-				// Input is ignored before start, in state 2 and while paused.
-				if (player.PlayerState == 0 || player.PlayerState == 2) {
+				// Input is ignored before the start, in the result state and while paused.
+				if (player.PlayerState == Player.STATE_START || player.PlayerState == Player.STATE_RESULT) {
 						return;
 				}
 	
