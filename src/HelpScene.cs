@@ -19,8 +19,8 @@ public class HelpScene : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
-		// The help pages are visible only while the title scene is in state 3.
-		if(title_base.SceneState != 3)
+		// The help pages are visible only while the title shows its help screen.
+		if(title_base.SceneState != TitleBase.SCENE_HELP)
 		{
 			if(help_page_all.activeSelf)
 			{

@@ -431,21 +431,21 @@ public class Player : MonoBehaviour {
         {
             switch (ColorState)
             {
-                case 0:
+                case STATE_ALPHA_START:
                     if (color.a < 1) {
                         color.a += 0.4f;
                     }else{
-                        ColorState = 1;
+                        ColorState = STATE_ALPHA_END;
                     }
                     break;
-                case 1:
+                case STATE_ALPHA_END:
                     if (color.a > 0.3f)
                     {
                         color.a -= 0.4f;
                     }
                     else
                     {
-                        ColorState = 0;
+                        ColorState = STATE_ALPHA_START;
 
                     }
                     break;
@@ -599,7 +599,7 @@ public class Player : MonoBehaviour {
     {
         Damageflg = false;
         color.a = 1;
-        ColorState = 0;
+        ColorState = STATE_ALPHA_START;
         image_anime.color = color;
     }
 

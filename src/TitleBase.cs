@@ -68,7 +68,7 @@ public class TitleBase : MonoBehaviour {
 		// no sliding is shown.
 		GameScenePosition = GameScene.transform.localPosition;
 		if( PlayerPrefs.GetInt("StartTitle",0) == 1 ){
-			SceneState = 1;
+			SceneState = SCENE_RANKING;
 			GameScenePosition.x = FadePosition[SceneState];
 			itween_title.StartiTweenRank();
 		}
