@@ -16,14 +16,14 @@ public class BackGround : MonoBehaviour
 	void Start ()
 	{
 			mesh_renderer = GetComponent<MeshRenderer> ();
-			// Modes 0 and 2 share the normal material, mode 1 gets ex, and any other mode or white
-			// mode gets white.
+			// The normal and easy modes share the normal material, the ex mode gets ex, and any other
+			// mode or white mode gets white.
 			if (Define.DEFINE_WHITE_MODE_FLG == false) {
-					if (Define.GAME_MODE == 0) {
+					if (Define.GAME_MODE == Define.DEFINE_NORMAL_MODE) {
 							mesh_renderer.material = normal_material;
-					} else if (Define.GAME_MODE == 2) {
+					} else if (Define.GAME_MODE == Define.DEFINE_EASY_MODE) {
 							mesh_renderer.material = normal_material;
-					} else if (Define.GAME_MODE == 1) {
+					} else if (Define.GAME_MODE == Define.DEFINE_EX_MODE) {
 							mesh_renderer.material = ex_material;
 					} else {
 							mesh_renderer.material = white_material;

@@ -34,9 +34,9 @@ public class DeadAnime : MonoBehaviour {
             }
 		}
 
-		// Mode 1 never updates the record; PlayerPrefs stores the greatest x seen, starting from
-		// -100 when absent.
-		if( Define.GAME_MODE != 1 ) {
+		// The ex mode never updates the record; PlayerPrefs stores the greatest x seen, starting
+		// from -100 when absent.
+		if( Define.GAME_MODE != Define.DEFINE_EX_MODE ) {
            if(PlayerPrefs.GetFloat("LongestRecord", -100) < gameObject.transform.position.x)
                PlayerPrefs.SetFloat("LongestRecord", gameObject.transform.position.x);
 		}

@@ -77,10 +77,7 @@ public class Define : MonoBehaviour {
 	public const string DEFINE_FIRST_PLAY = "FirstPlay";
 	public const string DEFINE_EX_PLAY = "ExPlay";
 
-	/// <summary>
-	/// Starts at 0, the same value as DEFINE_NORMAL_MODE.
-	/// </summary>
-	public static int GAME_MODE = 0;
+	public static int GAME_MODE = DEFINE_NORMAL_MODE;
 
 
 	public const string DEFINE_WHITE_MODE_POP = "WhiteModePop";

@@ -87,15 +87,15 @@ public class Result : MonoBehaviour {
 			activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");	
 		}
 		
-		if(Define.GAME_MODE == 0)
+		if(Define.GAME_MODE == Define.DEFINE_NORMAL_MODE)
 		{
 			send_score_bt.SetActive(true);
 		}
-		else if(Define.GAME_MODE == 2)
+		else if(Define.GAME_MODE == Define.DEFINE_EASY_MODE)
 		{
 			send_score_bt.SetActive(false);
 		}
-		else if(Define.GAME_MODE == 1)
+		else if(Define.GAME_MODE == Define.DEFINE_EX_MODE)
 		{
 			send_score_bt.SetActive(false);
 		}
@@ -264,8 +264,8 @@ public class Result : MonoBehaviour {
 		
 		// The shared score is the full sum, fixed here before any animation runs.
 		int share_point = (int)(chalk_float + star_float + distance_float);
-		// Modes 1 and 2 record no local ranking, and Start hides their send button too.
-		if(Define.GAME_MODE == 0)
+		// The ex and easy modes record no local ranking, and Start hides their send button too.
+		if(Define.GAME_MODE == Define.DEFINE_NORMAL_MODE)
 		{
 			Ranking.NewRanking(share_point);
 			
@@ -274,11 +274,11 @@ public class Result : MonoBehaviour {
 				PlayerPrefs.SetInt("WhiteModePop",1);
 			}
 		}
-		else if(Define.GAME_MODE == 2)
+		else if(Define.GAME_MODE == Define.DEFINE_EASY_MODE)
 		{
 			//何もしない
 		}
-		else if(Define.GAME_MODE == 1)
+		else if(Define.GAME_MODE == Define.DEFINE_EX_MODE)
 		{
 			//何もしない
 		}

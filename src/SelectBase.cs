@@ -169,7 +169,7 @@ public class SelectBase : MonoBehaviour
 			return;
 		}
 		sound_manager.PlayOneShot(SoundManager.SE_PUSH);
-		Define.GAME_MODE = 0;
+		Define.GAME_MODE = Define.DEFINE_NORMAL_MODE;
 		this.itween_select.StartiTweenGame();
 		fade.StartFade("GameScene", 1f);
 		load_flg = true;

@@ -149,7 +149,7 @@ public class TitleBase : MonoBehaviour {
 	
 	void ClickGoGameScene(){
 		sound_manager.PlayOneShot(SoundManager.SE_PUSH);
-		Define.GAME_MODE = 0;
+		Define.GAME_MODE = Define.DEFINE_NORMAL_MODE;
 		// The first tap shows the help dialog instead of starting; either dialog button sets
 		// FirstPlay so later taps start the game.
 		if( PlayerPrefs.GetInt("FirstPlay",0) == 0 ){
