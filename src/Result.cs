@@ -269,7 +269,7 @@ public class Result : MonoBehaviour {
 		{
 			Ranking.NewRanking(share_point);
 			
-			if(share_point > 10000)
+			if(share_point > Define.DEFINE_WHITE_MODE_POP_SCORE)
 			{
 				PlayerPrefs.SetInt("WhiteModePop",1);
 			}

@@ -78,7 +78,7 @@ public class SelectBase : MonoBehaviour
 
 		DirectTapPluginAndroid.Icon.Dismiss();
 
-		if(PlayerPrefs.GetInt("SoundSettings",0) == 0)
+		if(PlayerPrefs.GetInt("SoundSettings",Define.SOUND_ON) == Define.SOUND_ON)
 		{
 			sound_audio.Play();
 		}

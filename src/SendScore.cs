@@ -150,7 +150,7 @@ public class SendScore : MonoBehaviour {
 		{
 			if(language == "Japanese")
 			{	
-				activity.Call("CallSendScore", 226,"(|w<名無し" + SendCharaData, (int)result.total_float);
+				activity.Call("CallSendScore", Define.DEFINE_SERVER_KIND,"(|w<名無し" + SendCharaData, (int)result.total_float);
 				
 				
 				if( NakamapUnity.NakamapIsReady() ){
@@ -160,7 +160,7 @@ public class SendScore : MonoBehaviour {
 			}
 			else
 			{
-				activity.Call("CallSendScore", 226,"(|w<Nameless" + SendCharaData ,(int)result.total_float);
+				activity.Call("CallSendScore", Define.DEFINE_SERVER_KIND,"(|w<Nameless" + SendCharaData ,(int)result.total_float);
 				
 				
 				if( NakamapUnity.NakamapIsReady() ){
@@ -171,7 +171,7 @@ public class SendScore : MonoBehaviour {
 		}
 		else
 		{
-			activity.Call("CallSendScore",226,"(|w<" + inputNameStr + SendCharaData, (int)result.total_float);
+			activity.Call("CallSendScore",Define.DEFINE_SERVER_KIND,"(|w<" + inputNameStr + SendCharaData, (int)result.total_float);
 			
 			
 			if( NakamapUnity.NakamapIsReady() ){

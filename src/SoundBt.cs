@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// SoundSettings 0 means sound on (also the default when unset) and 1 means off.
+/// SoundSettings holds SOUND_ON (also the default when unset) or SOUND_OFF.
 /// </summary>
 public class SoundBt : MonoBehaviour {
 
@@ -14,7 +14,7 @@ public class SoundBt : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		mybutton = transform.GetComponent<tk2dSprite>();
-		if( PlayerPrefs.GetInt("SoundSettings",0) == 0 ){
+		if( PlayerPrefs.GetInt("SoundSettings",Define.SOUND_ON) == Define.SOUND_ON ){
 			mybutton.spriteId = mybutton.GetSpriteIdByName(sound_on_name);
 			sound_audio.Play();
 		} else {
@@ -26,12 +26,12 @@ public class SoundBt : MonoBehaviour {
 	/// The push effect is played only when turning sound on, so the off click stays silent.
 	/// </summary>
 	void ClickSoundBt(){
-		if( PlayerPrefs.GetInt("SoundSettings",0) == 0 ){
-			PlayerPrefs.SetInt("SoundSettings",1);
+		if( PlayerPrefs.GetInt("SoundSettings",Define.SOUND_ON) == Define.SOUND_ON ){
+			PlayerPrefs.SetInt("SoundSettings",Define.SOUND_OFF);
 			mybutton.spriteId = mybutton.GetSpriteIdByName(sound_off_name);
 			sound_audio.Stop();
 		} else {
-			PlayerPrefs.SetInt("SoundSettings",0);
+			PlayerPrefs.SetInt("SoundSettings",Define.SOUND_ON);
 			mybutton.spriteId = mybutton.GetSpriteIdByName(sound_on_name);
 			sound_audio.Play();
 			sound_manager.PlayOneShot(SoundManager.SE_PUSH);

@@ -74,8 +74,8 @@ public class TouchAndMouse : MonoBehaviour
 				// Camera starts 12 units left of the player.
 				camera.transform.position = new Vector3 (player.transform.position.x - 12, camera.transform.position.y, camera.transform.position.z);
 				
-				// A stored 0, or no setting, means sound on.
-				if (PlayerPrefs.GetInt ("SoundSettings", 0) == 0) {
+				// No setting means sound on.
+				if (PlayerPrefs.GetInt ("SoundSettings", Define.SOUND_ON) == Define.SOUND_ON) {
 						sound_audio.Play ();
 				}
 			
