@@ -12,10 +12,6 @@ public class Player : MonoBehaviour {
     public const int STATE_START = 0;
     public const int STATE_NORMAL = 1;
     public const int STATE_RESULT = 2;
-	/// <summary>
-	/// Also reused as the speed divisor and as the Star score value, so changing it changes all
-	/// three.
-	/// </summary>
 	private const int MAGNET_TIME = 10;
 
 	private const int STATE_ALPHA_START = 0;
@@ -259,8 +255,8 @@ public class Player : MonoBehaviour {
         }
 
         // Animation speed grows with speed: 2 fps plus one per 10 units, so a speed of 50 gives 7.
-        image_anime.ClipFps = 2 + speed / MAGNET_TIME;
-        speed_display.num = (int)((float)speed / MAGNET_TIME );
+        image_anime.ClipFps = 2 + speed / 10;
+        speed_display.num = speed / 10;
 
         OldPosition = gameObject.transform.position;
 
@@ -769,7 +765,7 @@ public class Player : MonoBehaviour {
         if (collider.gameObject.tag == "Star")
         {
             Destroy(collider.gameObject);
-            score.AddScore(MAGNET_TIME);
+            score.AddScore(10);
 			sound_manager.PlayOneShot (SoundManager.SE_STAR);
         }
 
