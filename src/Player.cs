@@ -168,8 +168,7 @@ public class Player : MonoBehaviour {
         image_anime.scale = new Vector3(chara_size[CharaDate], chara_size[CharaDate], 1);
         sphere_collider.center = new Vector3(0, chara_pos[CharaDate],0);
 
-        float x = chara_radius[CharaDate].x;
-        sphere_collider.radius = x;
+        sphere_collider.radius = chara_radius[CharaDate].x;
         // chara_footpos is stored at ten times scale.
         foot_collider.transform.position = new Vector3(transform.position.x, transform.position.y + chara_datas.chara_footpos[CharaDate] / 10, transform.position.z);
 
@@ -483,7 +482,7 @@ public class Player : MonoBehaviour {
 	// force_mode どうやって移動するか.
 	public void PlayerMove(Vector3 speed, ForceMode force_mode)
 	{
-		rigidbody.AddForce(new Vector3(speed.x, speed.y, speed.z), force_mode);
+		rigidbody.AddForce(speed, force_mode);
 	}
 
 	//プレイヤーの進んだ方向.
@@ -539,7 +538,7 @@ public class Player : MonoBehaviour {
         }
       
 
-        GameObject death_effect_object = Instantiate(death_effect, gameObject.transform.position, new Quaternion()) as GameObject;
+        Instantiate(death_effect, gameObject.transform.position, new Quaternion());
         linedraw.DrawStop();
 
         PlayerState = STATE_RESULT;

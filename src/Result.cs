@@ -177,9 +177,7 @@ public class Result : MonoBehaviour {
 				
 				// Points are total / 1000, truncated. For example, a total of 12345 adds 12 to the
 				// saved play points.
-				float tmp = (total_float/1000);
-				int point = PlayPoint + (int)tmp;
-				PlayerPrefs.SetInt("GamePlayPoint",point);
+				PlayerPrefs.SetInt("GamePlayPoint",PlayPoint + (int)(total_float/1000));
 			}
 			break;
 		case STATE_STAR:
@@ -427,9 +425,7 @@ public class Result : MonoBehaviour {
 		
 		disp_point_float = (total_float/1000);
 		
-		float tmp = (total_float/1000);
-		int point = PlayPoint + (int)tmp;
-		PlayerPrefs.SetInt("GamePlayPoint",point);
+		PlayerPrefs.SetInt("GamePlayPoint",PlayPoint + (int)(total_float/1000));
 		State = STATE_TOTAL;
 		
 		return flg;

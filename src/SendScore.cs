@@ -47,19 +47,10 @@ public class SendScore : MonoBehaviour {
 		
 		GUI.skin.settings.cursorColor = Color.black;
 		
-		GUIStyleState changeState = guiStyle.normal;
-		Texture2D changeTexture;
-		
-		changeTexture = userIdTexture;
-		guiStyle.focused.background = changeTexture;
-		
-		changeTexture = userIdTexture;
-		guiStyle.active.background = changeTexture;
-		
-		changeTexture = userIdTexture;
-		guiStyle.hover.background = changeTexture;
-		
-		changeState.background = changeTexture;
+		guiStyle.focused.background = userIdTexture;
+		guiStyle.active.background = userIdTexture;
+		guiStyle.hover.background = userIdTexture;
+		guiStyle.normal.background = userIdTexture;
 		
 		//テキストフィールドを設置
 		inputNameStr = GUI.TextField(inputFormRect, inputNameStr, 8);

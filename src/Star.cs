@@ -47,9 +47,7 @@ public class Star : MonoBehaviour {
 		//ベジェ曲線
 		if(MagnetFlg){
 			myBezier.p3 = player_magnet_area.transform.position;
-			Vector3 aa;
-			aa = myBezier.GetPointAtTime(t); 
-			this.transform.position = aa;
+			this.transform.position = myBezier.GetPointAtTime(t);
 			t=t+0.02f;
 			if(t>=1){
 				t=1;

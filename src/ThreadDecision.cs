@@ -34,8 +34,7 @@ public class ThreadDecision : MonoBehaviour {
 				}else{
 					average.y = 0;
 				}
-				Vector3 size = new Vector3(2.0f,max.y,2.0f);
-				box.size = size;
+				box.size = new Vector3(2.0f,max.y,2.0f);
 				this.gameObject.transform.localPosition = average;
 			}
 		}

@@ -95,7 +95,6 @@ public class TouchAndMouse : MonoBehaviour
 						if( player.PlayerState != Player.STATE_START && player.CannonFlg == false && player.fallreturn == false){
 
 							
-								float forward_speed_vec = player.GetSpeed ();
 								if( Player.bigflg ){
 										float BigDivNum = 1.8f;
 										// Speed grows by distance/15, capped at the max; big mode
@@ -107,7 +106,6 @@ public class TouchAndMouse : MonoBehaviour
 										}
 										if (player.GetSpeed () <= PlayerSpeed) {
 												float v = PlayerSpeed * 5;
-												float ang = player.gameObject.transform.eulerAngles.z;
 												if (player.foot_cllider.GetLandFlg ()) {
 														player.PlayerMove (new Vector3 (v, 0, 0), ForceMode.Force);
 												}
@@ -195,7 +193,7 @@ public class TouchAndMouse : MonoBehaviour
 				// direct_flg keeps Show from running every frame.
 				if (result.ResultFlg == true && direct_flg == false) {
 				
-						new global::DirectTapPluginAndroid.Icon () 
+						new DirectTapPluginAndroid.Icon () 
 			   			.SetIconPosition ("'bottom-right'")
 			   			.SetIconSize(40)
 			  			.SetIconNumber (2)
@@ -363,6 +361,5 @@ public class TouchAndMouse : MonoBehaviour
 		{
 		
 				Warpflg = true;
-				float x = player.transform.position.x - 12;
 		}
 }
