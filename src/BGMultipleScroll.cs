@@ -24,7 +24,7 @@ public class BGMultipleScroll : MonoBehaviour
 				// Camera delta since last step, scaled down; with Decele 2, a 10-unit camera move
 				// shifts this tile 5 units.
 				float CameraMove_x = (TMPcamera.x - CriteriaPosition.x) / Decele;
-				float test1 = 0;
+				float distance = 0;
 	
 				// The result state freezes the loop entirely, and CriteriaPosition is not refreshed, so
 				// the first step after leaving it sees the whole accumulated camera delta.
@@ -33,15 +33,15 @@ public class BGMultipleScroll : MonoBehaviour
 				}
 
 				if (player.GetForwardFlg ()) {
-						test1 = camera_object.transform.position.x - gameObject.transform.position.x;
-						if (test1 > Size_X / 2) {
+						distance = camera_object.transform.position.x - gameObject.transform.position.x;
+						if (distance > Size_X / 2) {
 								// Three tiles of width 113.6 form a ring: a tile more than half a
 								// width behind the camera jumps 340.8 units ahead.
 								gameObject.transform.position = new Vector3 (gameObject.transform.position.x + Size_X * 3, gameObject.transform.position.y, gameObject.transform.position.z);		
 						}
 				} else {
-						test1 = gameObject.transform.position.x - camera_object.transform.position.x;
-						if (test1 > Size_X + Size_X / 2) {
+						distance = gameObject.transform.position.x - camera_object.transform.position.x;
+						if (distance > Size_X + Size_X / 2) {
 								gameObject.transform.position = new Vector3 (gameObject.transform.position.x - Size_X * 3, gameObject.transform.position.y, gameObject.transform.position.z);		
 								
 						}

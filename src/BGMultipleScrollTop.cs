@@ -24,7 +24,7 @@ public class BGMultipleScrollTop : MonoBehaviour
 		{
 				Vector3 TMPcamera = camera_object.transform.position;
 				float CameraMove_x = (TMPcamera.x - CriteriaPosition.x) / Decele;
-				float test1 = 0;
+				float distance = 0;
 	
 				// Same freeze as the other layers while the player is in the result state.
 				if (player.PlayerState == Player.STATE_RESULT) {
@@ -32,8 +32,8 @@ public class BGMultipleScrollTop : MonoBehaviour
 				}
 
 				if (player.GetForwardFlg ()) {
-						test1 = camera_object.transform.position.x - gameObject.transform.position.x;
-						if (test1 > Size_X / 2) {
+						distance = camera_object.transform.position.x - gameObject.transform.position.x;
+						if (distance > Size_X / 2) {
 								
 								// Random.value is in [0,1], so the jump is between 3 and 9 tile
 								// widths, about 340.8 to 1022.4 units.

@@ -36,24 +36,24 @@ public class BackGround : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-			float test1 = 0;
+			float distance = 0;
 	
 			if (player.PlayerState == Player.STATE_RESULT) {
 					return;
 			}
 				
 				if (player.GetForwardFlg ()) {
-						test1 = camera_object.transform.position.x - gameObject.transform.position.x;
+						distance = camera_object.transform.position.x - gameObject.transform.position.x;
 						// Forward: a tile more than half a width (56.8) behind the camera moves 3
 						// widths ahead, keeping a ring of three tiles.
-						if (test1 > Size_X / 2) {
+						if (distance > Size_X / 2) {
 								gameObject.transform.position = new Vector3 (gameObject.transform.position.x + Size_X * 3, gameObject.transform.position.y, gameObject.transform.position.z);		
 						}
 				} else {
-						test1 = gameObject.transform.position.x - camera_object.transform.position.x;
+						distance = gameObject.transform.position.x - camera_object.transform.position.x;
 						// Backward: a tile more than 1.5 widths (170.4) ahead moves 3 widths back,
 						// the mirror of the forward case.
-						if (test1 > Size_X + Size_X / 2) {
+						if (distance > Size_X + Size_X / 2) {
 								gameObject.transform.position = new Vector3 (gameObject.transform.position.x - Size_X * 3, gameObject.transform.position.y, gameObject.transform.position.z);		
 						}
 				}

@@ -21,39 +21,38 @@ public class BackGroundMove : MonoBehaviour
 	
 		void FixedUpdate ()
 		{
-				float test1 = 0;
-				float test2 = 0;
-				float test3 = 0;
+				float distance = 0;
+				float travel = 0;
 	
 				if (player.PlayerState == Player.STATE_RESULT) {
 						return;
 				}
 
 				if (player.GetForwardFlg ()) {
-						test1 = camera_object.transform.position.x - gameObject.transform.position.x;
+						distance = camera_object.transform.position.x - gameObject.transform.position.x;
 				
 						if (ComMove == true) {
 								// At exactly 130 the camera sits on its lower clamp, so no travel
 								// is added then.
 								if (camera_object.transform.position.x != 130.0f) {
-										test2 = player.GetFlowSpeed ();
+										travel = player.GetFlowSpeed ();
 										if (DivNum > 0) {
-												test2 = test2 * DivNum;
+												travel = travel * DivNum;
 										}
 					
-										gameObject.transform.position = new Vector3 (gameObject.transform.position.x + test2, gameObject.transform.position.y, gameObject.transform.position.z);
+										gameObject.transform.position = new Vector3 (gameObject.transform.position.x + travel, gameObject.transform.position.y, gameObject.transform.position.z);
 								}
 						}
 				
-						// Wrap check uses test1 measured before the travel step above, so the jump
+						// Wrap check uses distance measured before the travel step above, so the jump
 						// reflects the previous position.
-						if (test1 > Size_X / 2) {
+						if (distance > Size_X / 2) {
 								gameObject.transform.position = new Vector3 (gameObject.transform.position.x + Size_X * 3, gameObject.transform.position.y, gameObject.transform.position.z);		
 						}
 				} else {
-						test1 = gameObject.transform.position.x - camera_object.transform.position.x;
+						distance = gameObject.transform.position.x - camera_object.transform.position.x;
 						// Backward direction only wraps; no travel is applied.
-						if (test1 > Size_X + Size_X / 2) {
+						if (distance > Size_X + Size_X / 2) {
 								gameObject.transform.position = new Vector3 (gameObject.transform.position.x - Size_X * 3, gameObject.transform.position.y, gameObject.transform.position.z);		
 						}
 				}

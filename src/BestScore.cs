@@ -31,9 +31,9 @@ public class BestScore : MonoBehaviour {
 
 	void Update () {
 		if( !move_end ){
-			Vector3 pos4 = HomePosition.transform.position;
-			pos4.x -= 200f;
-			myBezier = new Bezier( pos4 , Vector3.left * 30, Vector3.right * 30, HomePosition.transform.position );
+			Vector3 start_pos = HomePosition.transform.position;
+			start_pos.x -= 200f;
+			myBezier = new Bezier( start_pos , Vector3.left * 30, Vector3.right * 30, HomePosition.transform.position );
 			Vector3 pos = myBezier.GetPointAtTime(t);
 
 			transform.position = pos;

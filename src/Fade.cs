@@ -102,12 +102,12 @@ public class Fade : MonoBehaviour
 						{
 							// Adds 11 and clamps at 100. Progress 0.5 shows 61%, and 0.9 shows
 							// 100%.
-							float text = AO.progress*100 + 11;
-							if(text > 100)
+							float percent = AO.progress*100 + 11;
+							if(percent > 100)
 							{
-								text = 100;	
+								percent = 100;	
 							}
-	                        per_text.text = load_text + "..." + (int)text + "%";	
+	                        per_text.text = load_text + "..." + (int)percent + "%";	
 						}
 
                         if (AO.progress >= 0.9f)

@@ -216,7 +216,7 @@ public class LineDrawController : MonoBehaviour
 				+(OldMousePosition.y - MousePosition.y)*(OldMousePosition.y - MousePosition.y));
 				
 				//線オブジェクトの位置を中央に入れるための処理
-				Vector3 pas = OldMousePosition + dis/2;
+				Vector3 center = OldMousePosition + dis/2;
 				
 				if(Decreaseflg)
 				{
@@ -226,7 +226,7 @@ public class LineDrawController : MonoBehaviour
 					line_gauge.Point-=Scale*DecreaseValue*0.7f;
 				}
 				
-				DrawLineObject newobj =  (DrawLineObject)Instantiate(line_object,pas,rot);
+				DrawLineObject newobj =  (DrawLineObject)Instantiate(line_object,center,rot);
 				
 				// The x scale equals the segment length, and the position is the midpoint between
 				// the old and new points.

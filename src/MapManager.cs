@@ -7,7 +7,7 @@ public class MapManager : MonoBehaviour {
 	/// Section prefabs loaded in Start, indexed by kind. Index 0 is only used for the first
 	/// section, since FixedUpdate draws kinds from 1 upward.
 	/// </summary>
-	private MapParts[] MapParsList;
+	private MapParts[] MapPartsList;
 	private MapParts[] SkyPartsList;
 	private string[] MapPartsListName = new string[] {
     "MapParts0", "MapParts1", "MapParts2", "MapParts3", "MapParts4", "MapParts5",
@@ -38,7 +38,7 @@ public class MapManager : MonoBehaviour {
 	private int EndlessMapIndex;
 	//プレイヤーが参照する画像の色を決める
 	public tk2dSpriteCollectionData[] Collection;
-	private int data;
+	private int stage_type;
 
 	/// <summary>
 	/// Loads every section prefab, reads the stage type that picks the sprite collection, then
@@ -48,17 +48,17 @@ public class MapManager : MonoBehaviour {
 	{
 		string path = "MapParts/";
 		string sky_path = "SkyMapParts/";
-	    MapParsList = new MapParts[MapPartsListName.Length];
-	    for(int i = 0;i < MapParsList.Length;i++)
+	    MapPartsList = new MapParts[MapPartsListName.Length];
+	    for(int i = 0;i < MapPartsList.Length;i++)
 	    {
-			MapParsList[i] = (MapParts)Resources.Load(path + MapPartsListName[i], typeof(MapParts));
+			MapPartsList[i] = (MapParts)Resources.Load(path + MapPartsListName[i], typeof(MapParts));
 		}
 		SkyPartsList = new MapParts[SkyMapPartsListName.Length];
 		for (int i = 0;i < SkyPartsList.Length;i++)
 		{
 			SkyPartsList[i] = (MapParts)Resources.Load(sky_path + SkyMapPartsListName[i], typeof(MapParts));
 		}
-		data = PlayerPrefs.GetInt("PlayStageType",0);
+		stage_type = PlayerPrefs.GetInt("PlayStageType",0);
 		CreateEndlessMap(0,0);
 	}
 
@@ -70,22 +70,22 @@ public class MapManager : MonoBehaviour {
 		if(EndlessMapIndex -1 <= PlayerIndexPosition){
 			// Random.Range with ints excludes the upper bound, so kinds run from 1 to Length-1 and
 			// prefab 0 never repeats.
-			CreateEndlessMap(UnityEngine.Random.Range(1, MapParsList.Length), UnityEngine.Random.Range(1, SkyPartsList.Length));
+			CreateEndlessMap(UnityEngine.Random.Range(1, MapPartsList.Length), UnityEngine.Random.Range(1, SkyPartsList.Length));
 		}
 	}
 	//MAP作成
 	void CreateEndlessMap(int kind, int sky){
 		Vector3 EndlessMapPosition = EndlessMap.transform.position;
 		EndlessMapPosition.x += MAP_WIDTH * EndlessMapIndex;
-		MapParts mapParts = (MapParts)Instantiate(MapParsList[kind],EndlessMapPosition,new Quaternion());
+		MapParts mapParts = (MapParts)Instantiate(MapPartsList[kind],EndlessMapPosition,new Quaternion());
 		mapParts.player = player;
-		mapParts.data = Collection[data];
+		mapParts.data = Collection[stage_type];
 		mapParts.transform.parent = EndlessMap.transform;
 		// Sky sections sit at 3.5 times the root's y. A root at y 0 puts the sky at 0 as well.
 		EndlessMapPosition.y = EndlessMapPosition.y * 3.5f;
 		MapParts skyParts = (MapParts)Instantiate(SkyPartsList[sky], EndlessMapPosition,new Quaternion());
 		skyParts.player = player;
-		skyParts.data = Collection[data];
+		skyParts.data = Collection[stage_type];
 		skyParts.transform.parent = EndlessMap.transform;
 		EndlessMapIndex++;
 	}

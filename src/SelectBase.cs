@@ -327,17 +327,17 @@ public class SelectBase : MonoBehaviour
 	/// </summary>
 	void TryUnlock(int i)
 	{
-		int NetPoint = NecPoints[i];
+		int NecPoint = NecPoints[i];
 		UnlockDialog.SetActive(false);
 		
 		PlayPoint = PlayerPrefs.GetInt("GamePlayPoint");
 		
 
 		
-		if(PlayPoint >= NetPoint)
+		if(PlayPoint >= NecPoint)
 		{
 			UnlockSuccessDialog.SetActive(true);
-			PlayPoint -= NetPoint;
+			PlayPoint -= NecPoint;
 			KeyCharactors[i].KeyHide();
 			SuccessCharaUnlock(i);
 			PlayerPrefs.SetInt("GamePlayPoint",PlayPoint);

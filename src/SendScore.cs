@@ -89,17 +89,17 @@ public class SendScore : MonoBehaviour {
 		
 		// Pads the selected character number to two digits. For example, character 7 becomes "07",
 		// and "000_07" is appended to the name.
-		string tmpcharacter = "" + PlayerPrefs.GetInt("SelectCharacter");
-		string tmp1 = "";
+		string chara_number = "" + PlayerPrefs.GetInt("SelectCharacter");
+		string zero_padding = "";
 		string tmp2 = "";
-		for(int i=0; i < ( 2 - tmpcharacter.Length) ; i++)
+		for(int i=0; i < ( 2 - chara_number.Length) ; i++)
 		{
-			tmp1 += "0";
+			zero_padding += "0";
 		}
 		
 		tmp2 += "000";
 		
-		SendCharaData = "(|w<" + tmp2 +"_"+ tmp1 + tmpcharacter;
+		SendCharaData = "(|w<" + tmp2 +"_"+ zero_padding + chara_number;
 		
 	}
 	

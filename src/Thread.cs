@@ -12,7 +12,7 @@ public class Thread : MonoBehaviour {
 	Vector3 SpritePos;
 
 	float Speed = 2f;
-	float HalfSpeed;
+	float ReturnSpeed;
 	float Limit_y = 200f;
 	bool Extendflg = true;
 	
@@ -22,8 +22,8 @@ public class Thread : MonoBehaviour {
 		StartPos = gameObject.transform.position;
 		SpriteSize = sprite.scale;
 		SpritePos = sprite.gameObject.transform.position;
-		// Despite the name, the retract speed is Speed divided by 1.5, about 1.33 per step.
-		HalfSpeed=Speed/1.5f;
+		// The retract speed is Speed divided by 1.5, about 1.33 per step.
+		ReturnSpeed=Speed/1.5f;
 	}
 	
 	void FixedUpdate () {
@@ -44,8 +44,8 @@ public class Thread : MonoBehaviour {
 		// when the width shrinks to zero.
 		if(spider == null || returnflg)
 		{
-			SpritePos.y+= HalfSpeed;
-			SpriteSize.x-= HalfSpeed*0.0033f;
+			SpritePos.y+= ReturnSpeed;
+			SpriteSize.x-= ReturnSpeed*0.0033f;
 			sprite.gameObject.transform.position = SpritePos;
 			sprite.scale=SpriteSize;
 			if(SpriteSize.x <= 0)

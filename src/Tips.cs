@@ -68,9 +68,9 @@ public class Tips : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if( !move_end ){
-			Vector3 pos4 = TipsPosition.transform.position;
-			pos4.y -= 100f;
-			myBezier = new Bezier( pos4 , Vector3.right * 30, Vector3.right * 30, TipsPosition.transform.position );
+			Vector3 start_pos = TipsPosition.transform.position;
+			start_pos.y -= 100f;
+			myBezier = new Bezier( start_pos , Vector3.right * 30, Vector3.right * 30, TipsPosition.transform.position );
 			Vector3 pos = myBezier.GetPointAtTime(t);
 
 			transform.position = pos;

@@ -154,26 +154,26 @@ public class TouchAndMouse : MonoBehaviour
 										 Limitvalue = 130;
 								}
 						}
-						float test1 = player.transform.position.x - 30;
+						float camera_x = player.transform.position.x - 30;
 						// Camera tracks 30 left and 42 below the player, with y clamped to 0..100.
-						float test2 = player.transform.position.y - 42;
+						float camera_y = player.transform.position.y - 42;
 			
 						
 						if (Warpflg == true) {
 								SpecialCameraMove ();
 
 						} else {
-								if (test1 < Limitvalue) {
-										test1 = Limitvalue;
+								if (camera_x < Limitvalue) {
+										camera_x = Limitvalue;
 								}
 			
-								if (test2 < 0) {
-										test2 = 0;
-								} else if (test2 > 100) {
-										test2 = 100;
+								if (camera_y < 0) {
+										camera_y = 0;
+								} else if (camera_y > 100) {
+										camera_y = 100;
 								}
-								camera.transform.position = new Vector3 (test1, test2, camera.transform.position.z);
-								Oldcamera_x = test1;			
+								camera.transform.position = new Vector3 (camera_x, camera_y, camera.transform.position.z);
+								Oldcamera_x = camera_x;			
 						}
 				
 				}
