@@ -830,13 +830,13 @@ public class Player : MonoBehaviour {
             // respawn without costing a life.
             wk_pos.y = -15;
 
-            if (PlayerLife > 0 && !Invalidflg && !Invalidflg)
+            if (PlayerLife > 0 && !Invalidflg)
             {
                 gameObject.transform.position = wk_pos;
                 PressFlg = true;
                 
             }
-            else if (!Invalidflg && !Invalidflg)
+            else if (!Invalidflg)
             {
                 Dead();
             }
